@@ -31,7 +31,7 @@ public class PlayerControl : MonoBehaviour
 		// Forces 480x854 fullscreen. With a height of 854, the bottom buttons span y 702 to 802.
 		Screen.SetResolution(480, 854, true);
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
-        // Read once here. The leaderboard button submits this value, not the current run.
+        // The stored best; the leaderboard button reads it again when pressed, so a best made in this run counts.
         hss = PlayerPrefs.GetInt("HighScore");
         
     }
@@ -157,13 +157,14 @@ public class PlayerControl : MonoBehaviour
             }
             if(GUI.Button(new Rect(Screen.width / 2+50, Screen.height / 2 + 275, 100, 100),"",leaderTexture))
             {
+				hss = PlayerPrefs.GetInt("HighScore");
 				gpgobj.SendMessage("Sub",hss);
                 gpgobj.SendMessage("ShowLead");
                 gpgobj.SendMessage("LoginTo");
     		
 				
             }
-            if (GUI.Button(new Rect(Screen.width / 2-50, Screen.height / 2 + 275, 100, 100), "", achieveTexture))
+            if (GUI.Button(new Rect(Screen.width / 2-150, Screen.height / 2 + 275, 100, 100), "", achieveTexture))
             {
 				
                 gpgobj.SendMessage("ShowAchieve");

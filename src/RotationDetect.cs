@@ -13,8 +13,8 @@ public class RotationDetect : MonoBehaviour
 	// Update is called once per frame
 	public void Update () {
         
-        // Logs and counts the frames where the rotation's z component exceeds 350.
-        if(transform.rotation.z > 350)
+        // Logs and counts the frames where the rotation about z exceeds 350 degrees.
+        if(transform.eulerAngles.z > 350)
         {
            print("yes: " + i);
             i++; 
