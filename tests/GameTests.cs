@@ -197,6 +197,7 @@ public class GameTests
     [Fact]
     public void LeaderboardSignsInThenSubmitsThisRunsBest()
     {
+        PlayerPrefs.SetInt("HighScore", 10);
         Scene1();
         Fall(20.5f);
         Tap(340, 750);
