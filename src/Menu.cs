@@ -137,7 +137,7 @@ public class Menu : MonoBehaviour
 	
 	//when the leaderboard score is updated show something
 	public	void OnSubmitScore (bool result) {
-		print(string.Empty+ result);
+		print(result);
 	
 	}
 	
