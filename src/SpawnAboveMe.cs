@@ -28,7 +28,7 @@ public class SpawnAboveMe : MonoBehaviour
            // Truncated to whole units before the band tests.
            myY = (int)transform.position.y; 
         
-      // Bands exclude both bounds and upperLimit-1. With limits 100 and 200, y 100, 199 and 200
+      // Bands exclude both bounds and the upper bound minus 1. With limits 100 and 200, y 100, 199 and 200
       // keep the previous minCount.
       if(myY > firstLimit && myY < secondLimit-1)
         {
