@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// One test a job, through the start's scenes and the engine stand-in's frame loop.
+// Tests of the game, run through the start's scenes and the engine stand-in's frame loop.
 public class GameTests
 {
     readonly StringWriter output = new();
